@@ -191,8 +191,6 @@ namespace Melvitia.Exceptions
 
                 string result = GetDebugTitle( "Top most exception" );
 
-                // Not an else-if: the tests below do not match this fault type, so control falls
-                // to the final else, which appends a generic dump of the fault itself.
                 if( Exc is FaultException<CommServiceFaultDetail> )
                 {
                     // Get CommServiceFaultDetail exception debug
@@ -201,7 +199,7 @@ namespace Melvitia.Exceptions
 
                 // Assigns rather than appends, replacing the "Top most exception" title with the
                 // fault's own TOP/DETAIL headed section.
-                if( Exc is FaultException<ExceptionDetail> )
+                else if( Exc is FaultException<ExceptionDetail> )
                 {
                     // Get FaultException<> exception debug
                     result = GetFaultExceptionTopDebug( (FaultException)Exc, "FaultException<System.ServiceModel.ExceptionDetail>" );

@@ -112,6 +112,17 @@ namespace Melvitia.Exceptions.Tests
         }
 
         [Fact]
+        public void FullDebug_ServiceFault_HasDetailSectionOnly()
+        {
+            var text = new ExcExplorer( ExcHelper.ExceptionToFault( DevCommWithRelatedAndInner() ) ).FullDebug;
+
+            Assert.Contains( "DevCommException.Error" + NL + "  DevCommFailed" + NL, text );
+            Assert.Contains( NL + "    DevCommExc Related exception position (1)" + NL, text );
+            // The detail has no HelpLink; only a generic dump of the fault itself would print one.
+            Assert.DoesNotContain( "HelpLink", text );
+        }
+
+        [Fact]
         public void FullDebug_ServiceModelFault_HasTopAndDetailSections()
         {
             var fault = new FaultException<ExceptionDetail>( new ExceptionDetail( new InvalidOperationException( "boom" ) ), "unhandled" );
