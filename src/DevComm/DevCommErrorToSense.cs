@@ -3,12 +3,14 @@ using System.Collections.Generic;
 namespace Melvitia.Exceptions.DevComm
 {
     /// <summary>
-    /// Singleton lookup from each DevCommErrorEnum value to the sense of a device communication error.
+    /// Singleton lookup from each DevCommErrorEnum value to the sense of a device communication
+    /// error.
     /// </summary>
     public class DevCommErrorToSense
     {
         /// <summary>
-        /// Must hold exactly one entry per DevCommErrorEnum member; the constructor compares counts.
+        /// Must hold exactly one entry per DevCommErrorEnum member; the constructor compares
+        /// counts.
         /// </summary>
         public static readonly Dictionary<DevCommErrorEnum, ExcSenseEnum> BINDS = new Dictionary<DevCommErrorEnum, ExcSenseEnum>
         {

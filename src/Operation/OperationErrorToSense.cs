@@ -8,7 +8,8 @@ namespace Melvitia.Exceptions.Operation
     public class OperationErrorToSense
     {
         /// <summary>
-        /// Must hold exactly one entry per OperationErrorEnum member; the constructor compares counts.
+        /// Must hold exactly one entry per OperationErrorEnum member; the constructor compares
+        /// counts.
         /// </summary>
         public static readonly Dictionary<OperationErrorEnum, ExcSenseEnum> BINDS = new Dictionary<OperationErrorEnum, ExcSenseEnum>
         {
