@@ -305,7 +305,7 @@ namespace Melvitia.Exceptions
                 if( Exc is FaultException<CommServiceFaultDetail> )
                     return ( (FaultException<CommServiceFaultDetail>)Exc ).Detail.Message;
                 else
-                    return ( (CommServiceException)Exc ).Message;
+                    return Exc.Message;
             }
 
             if( ExcType == ExcTypeEnum.ServiceModelUnhandledExc )
@@ -315,7 +315,7 @@ namespace Melvitia.Exceptions
                 return Exc.Message + ": " + ( (FaultException<CommunicationException>)Exc ).Detail.Message;
 
             if( ExcType == ExcTypeEnum.ServiceModelExc )
-                return ( (FaultException)Exc ).Message;
+                return Exc.Message;
 
             return Exc.Message;
         }
