@@ -114,14 +114,12 @@ namespace Melvitia.Exceptions
                             var devCommExcDetail = (DevCommExcDetail)( (FaultException<CommServiceFaultDetail>)Exc ).Detail;
 
                             // Error code maps to a sense, and the sense to its localized text.
-                            var sense = ExcSenseToString.Instance[DevCommErrorToSense.Instance[devCommExcDetail.Error]];
+                            result = ExcSenseToString.Instance[DevCommErrorToSense.Instance[devCommExcDetail.Error]];
 
                             // Only the device-responded sense text is a format string; it takes
                             // the decoded device response code as its argument.
                             if( DevCommErrorToSense.Instance[devCommExcDetail.Error] == ExcSenseEnum.CommServiceDevCommExc_DeviceRespondedError )
-                                sense = string.Format( sense, DevErrorResponseCodes.ToString( devCommExcDetail.DeviceErrorResponseCode, devCommExcDetail.DevTypeForDevErrorResponse ) );
-
-                            result = sense;
+                                result = string.Format( result, DevErrorResponseCodes.ToString( devCommExcDetail.DeviceErrorResponseCode, devCommExcDetail.DevTypeForDevErrorResponse ) );
                         }
                         else if( ExcType == ExcTypeEnum.CommServiceOperationExc )
                         {
@@ -138,12 +136,10 @@ namespace Melvitia.Exceptions
                         {
                             var devCommException = (DevCommException)Exc;
 
-                            var sense = ExcSenseToString.Instance[DevCommErrorToSense.Instance[devCommException.Error]];
+                            result = ExcSenseToString.Instance[DevCommErrorToSense.Instance[devCommException.Error]];
 
                             if( DevCommErrorToSense.Instance[devCommException.Error] == ExcSenseEnum.CommServiceDevCommExc_DeviceRespondedError )
-                                sense = string.Format( sense, DevErrorResponseCodes.ToString( devCommException.DeviceErrorResponseCode, devCommException.DevTypeForDevErrorResponse ) );
-
-                            result = sense;
+                                result = string.Format( result, DevErrorResponseCodes.ToString( devCommException.DeviceErrorResponseCode, devCommException.DevTypeForDevErrorResponse ) );
                         }
                         else if( ExcType == ExcTypeEnum.CommServiceOperationExc )
                         {
