@@ -214,12 +214,12 @@ namespace Melvitia.Exceptions
                 else
                     result += GetExcAllDebug( Exc, 1, 0 );
 
-                var sb2 = new StringBuilder();
+                var sb = new StringBuilder();
                 // ExcSense may throw NotImplementedException for a kind with no sense mapping, so
                 // the whole report fails then.
-                sb2.AppendLine( "ExcSense" ).AppendTextWithIndent( string.Format( "{0} ({1})", ExcSenseToString.Instance[ExcSense], ExcSense ) );
+                sb.AppendLine( "ExcSense" ).AppendTextWithIndent( string.Format( "{0} ({1})", ExcSenseToString.Instance[ExcSense], ExcSense ) );
 
-                result += sb2.ToString();
+                result += sb.ToString();
 
                 return result;
             }
