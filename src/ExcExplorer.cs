@@ -296,8 +296,8 @@ namespace Melvitia.Exceptions
                 ExcType == ExcTypeEnum.CommServiceOperationExc || 
                 ExcType == ExcTypeEnum.CommServiceExc )
             {
-                // The same kinds can come from a fault or a local exception, so the real type
-                // picks the cast.
+                // The same kinds can come from a fault or a local exception; a fault's message is
+                // the one in its detail.
                 if( Exc is FaultException<CommServiceFaultDetail> )
                     return ( (FaultException<CommServiceFaultDetail>)Exc ).Detail.Message;
                 else
@@ -309,9 +309,6 @@ namespace Melvitia.Exceptions
 
             if( ExcType == ExcTypeEnum.ServiceModelCommExc )
                 return Exc.Message + ": " + ( (FaultException<CommunicationException>)Exc ).Detail.Message;
-
-            if( ExcType == ExcTypeEnum.ServiceModelExc )
-                return Exc.Message;
 
             return Exc.Message;
         }
